@@ -37,8 +37,11 @@ public static class Host
 			Engine.Load (0);
 			if (a[1] == "menu")
 				Menu ();
+			else if (a[1] == "desert" || a[1] == "city" || a[1] == "jungle")
+				Train (a[1]);
 			else
 				throw new ArgumentException ("no scene " + a[1]);
+			Engine.Awake ();
 			break;
 		case "wait":
 			for (int i = 0; i < Math.Round (F (a[1]) * 60); i++)
@@ -128,5 +131,90 @@ public static class Host
 		music.AddComponent<AudioSource> ();
 		music.AddComponent<Sounds> ();
 		Make ("Policy Button").AddComponent<PolicyBtnScript> ();
+	}
+
+	static Vector3[] Line (float x, params float[] z)
+	{
+		return z.Select (v => new Vector3 (x, 0, v)).ToArray ();
+	}
+
+	static T Path<T> (GameObject o, Vector3[] waypoints, bool onStart = true) where T : Mover, new ()
+	{
+		T move = o.AddComponent<T> ();
+		move.waypoints = waypoints;
+		move.onStart = onStart;
+		return move;
+	}
+
+	// The desert has its station at z 90, the city and the jungle theirs at z 500, 1417 and 1916.
+	static void Train (string scene)
+	{
+		bool desert = scene == "desert";
+		float start = desert ? 0 : 460;
+		GameObject ui = Make ("InGameUI", null, 0, 0, false), hint = Make ("Slider Hint"), buttons = Make ("OnScreenButtons");
+		GameObject bar = Make ("ProgressBar", null, 0, 0, false), congrats = Make ("CongratesDialog", null, 0, 0, false);
+		Make ("Start Button");
+		Make ("GamePlay").AddComponent<GamePlayScript> ().InGameUI = ui;
+		Make ("Train Movement").AddComponent<AudioSource> ().Play ();
+
+		GameObject full = Make ("Train Full"), engine = Make ("Train Engine", full, 0, start);
+		engine.tag = "Train Engine";
+		Path<splineMove> (engine, desert ? Line (0, 0, 20, 30, 3000) : Line (0, start, 3000)).messages = desert ? new[] { null, "MoveCart", "Wait" } : null;
+		TrainMechinaics train = engine.AddComponent<TrainMechinaics> ();
+		train.sceneName = desert ? "desert" : "city";
+		train.slider = Make ("Slider");
+		train.slider.AddComponent<Slider> ();
+		train.speedTextTrain = Make ("Speed Text", ui).AddComponent<Text> ();
+		train.SliderHint = hint;
+		train.EndPoint = Make ("EndPoint", null, 0, 0, false);
+		engine.AddComponent<Rigidbody> ().isKinematic = true;
+		engine.AddComponent<Collider> ().size = new Vector3 (2, 2, 8);
+		Make ("Train Camera", engine).AddComponent<Camera> ();
+		GameObject fail = Make ("FailCamera", engine, 0, 0, false);
+		fail.AddComponent<Camera> ();
+		fail.AddComponent<FailCamera> ();
+		for (int i = 1; i <= 2; i++) {
+			GameObject car = Make ((desert ? "Oil Tank " : "Car ") + i, full, 0, start - 10 * i);
+			car.AddComponent<Rigidbody> ().isKinematic = true;
+			if (desert) {
+				car.tag = "Oil Tank";
+				Path<splineMove> (car, Line (0, -10 * i, 3000));
+			}
+		}
+
+		float[] stops = desert ? new float[] { 90 } : new float[] { 500, 1417, 1916 };
+		GameObject[] passengerCameras = new GameObject[stops.Length];
+		for (int i = 0; i < stops.Length; i++) {
+			GameObject station = Make ("Station " + (i + 1), null, 0, stops[i]);
+			station.AddComponent<Collider> ().size = new Vector3 (10, 10, 40);
+			Stations s = station.AddComponent<Stations> ();
+			s.SceneName = train.sceneName;
+			s.Jungle = scene == "jungle";
+			s.ProgressBar = bar;
+			s.OnScreenButtons = buttons;
+			s.CongratesDialog = congrats;
+			s.SliderHint = hint;
+			if (desert)
+				continue;
+			s.PassengerCameras = passengerCameras;
+			passengerCameras[i] = Make ("Passenger Camera " + (i + 1), null, 10, stops[i], false);
+			passengerCameras[i].AddComponent<Camera> ();
+			GameObject passenger = Make ("Passenger " + (i + 1), passengerCameras[i], 0, 5);
+			passenger.AddComponent<Animator> ();
+			passenger.AddComponent<charactersAnimation> ();
+			s.barriors = new[] { Make ("Barrier " + (i + 1), null, 5, stops[i]) };
+			s.barriors[0].AddComponent<Animator> ().enabled = false;
+		}
+		if (!desert)
+			GameObject.Find ("Station 3").tag = "GameEnd";
+		else {
+			train.karts = new[] { Make ("Kart 1"), Make ("Kart 2") };
+			foreach (GameObject kart in train.karts)
+				Path<splineMove> (kart, Line (20, 0, 500));
+			foreach (GameObject zone in new[] { Make ("Climb"), Make ("Descent", null, 0, 30) }) {
+				zone.AddComponent<Collider> ().size = new Vector3 (10, 10, 20);
+				zone.AddComponent<SpeedFactors> ().Climb = zone.name == "Climb";
+			}
+		}
 	}
 }

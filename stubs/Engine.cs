@@ -44,6 +44,15 @@ namespace UnityEngine
 					Call (c, message);
 		}
 
+		// For every new component, as a scene load does.
+		public static void Awake ()
+		{
+			foreach (Component c in Active ().Where (c => !c.awoken)) {
+				c.awoken = true;
+				Call (c, "Awake");
+			}
+		}
+
 		public static void Frame ()
 		{
 			frame++;
@@ -51,10 +60,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Triggers ();
 			Each ("FixedUpdate");
-			foreach (Component c in Active ().Where (c => !c.awoken)) {
-				c.awoken = true;
-				Call (c, "Awake");
-			}
+			Awake ();
 			foreach (Component c in Active ().Where (c => !c.started)) {
 				c.started = true;
 				Call (c, "Start");
