@@ -39,6 +39,8 @@ public static class Host
 				Menu ();
 			else if (a[1] == "desert" || a[1] == "city" || a[1] == "jungle")
 				Train (a[1]);
+			else if (a[1] == "demo")
+				Demo ();
 			else
 				throw new ArgumentException ("no scene " + a[1]);
 			Engine.Awake ();
@@ -216,5 +218,38 @@ public static class Host
 				zone.AddComponent<SpeedFactors> ().Climb = zone.name == "Climb";
 			}
 		}
+	}
+
+	static void Demo ()
+	{
+		GameObject walker = Make ("Camera Walker", null, -5);
+		splineMove walk = Path<splineMove> (walker, Line (-5, 0, 10), false);
+		walk.speed = 2;
+		walk.messages = new[] { "ShowInformation" };
+		walk.values = new object[] { "Press the up arrow to walk on" };
+		walker.AddComponent<CameraInputDemo> ();
+
+		GameObject pathWalker = Make ("Path Walker", null, 5);
+		minimalMove move = Path<minimalMove> (pathWalker, new[] { new Vector3 (5, 0, 0), new Vector3 (5, 0, 10), new Vector3 (10, 0, 10) }, false);
+		move.speed = 5;
+		move.orientToPath = minimalMove.OrientToPathType.to3D;
+		pathWalker.AddComponent<Animator> ();
+		pathWalker.AddComponent<PathInputDemo> ();
+
+		GameObject navWalker = Make ("Nav Walker"), sign = Make ("Sign", null, 2, 10, false);
+		navWalker.AddComponent<NavMeshAgent> ().speed = 2;
+		navMove nav = Path<navMove> (navWalker, new[] { new Vector3 (0, 0, 0), new Vector3 (0, 0, 4), new Vector3 (4, 0, 4), new Vector3 (4, 0, 8), new Vector3 (0, 0, 8) });
+		nav.speed = 2;
+		nav.messages = new[] { "PrintText", "RotateSprite", "SetDestination", "ActivateForTime" };
+		nav.values = new object[] { "Hello from the first waypoint", 90f, Make ("Target", null, 10, 4), sign };
+		navWalker.AddComponent<MessageReceiver> ();
+
+		RotationHelper cube = Make ("Cube", null, 0, -5).AddComponent<RotationHelper> ();
+		cube.duration = 10;
+		cube.rotation = 45;
+		GameObject floor = Make ("Floor_Tile");
+		for (int i = 1; i <= 3; i++)
+			Make ("Tile " + i, floor, i, 0, false);
+		Make ("ShowcaseGUI").AddComponent<ShowcaseGUI> ();
 	}
 }

@@ -101,9 +101,10 @@ namespace UnityEngine
 			return Tree ().OfType<T> ().FirstOrDefault ();
 		}
 
+		// To the object's scripts.
 		public void SendMessage (string methodName, object value)
 		{
-			foreach (Component c in GetComponents<Component> ())
+			foreach (MonoBehaviour c in GetComponents<MonoBehaviour> ())
 				Engine.Call (c, methodName, value);
 		}
 
