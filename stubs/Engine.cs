@@ -31,7 +31,7 @@ namespace UnityEngine
 		}
 
 		// Runs to the first yield; null waits a frame, WaitForSeconds waits in scaled time.
-		public static void StartCoroutine (Component owner, IEnumerator routine)
+		internal static void StartCoroutine (Component owner, IEnumerator routine)
 		{
 			if (routine.MoveNext ())
 				routines.Add ((owner, routine, Time.time + (routine.Current is WaitForSeconds w ? w.seconds : 0), frame));
