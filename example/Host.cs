@@ -99,7 +99,7 @@ public static class Host
 	{
 		switch (c) {
 		case Mover m:
-			return string.Format (", {0} speed {1:F2}{2}", m.GetType ().Name, m.speed, m.tween == null ? " stopped" : m.tween.isPaused ? " paused" : "");
+			return string.Format (", {0} speed {1:F2}{2}", m.GetType ().Name, m.speed, m.tween == null ? " off path" : m.tween.isPaused ? " paused" : "");
 		case Text t:
 			return ", text " + t.text;
 		case Slider s:
