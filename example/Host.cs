@@ -34,16 +34,16 @@ public static class Host
 			PlayerPrefs.SetInt (a[1], int.Parse (a[2]));
 			break;
 		case "load":
-			Engine.Load (0);
-			if (a[1] == "menu")
-				Menu ();
-			else if (a[1] == "desert" || a[1] == "city" || a[1] == "jungle")
-				Train (a[1]);
-			else if (a[1] == "demo")
-				Demo ();
-			else
-				throw new ArgumentException ("no scene " + a[1]);
-			Engine.Awake ();
+			Engine.Load (0, () => {
+				if (a[1] == "menu")
+					Menu ();
+				else if (a[1] == "desert" || a[1] == "city" || a[1] == "jungle")
+					Train (a[1]);
+				else if (a[1] == "demo")
+					Demo ();
+				else
+					throw new ArgumentException ("no scene " + a[1]);
+			});
 			break;
 		case "wait":
 			for (int i = 0; i < Math.Round (F (a[1]) * 60); i++)

@@ -14,6 +14,7 @@ public class ShowcaseGUI : MonoBehaviour
         if (instance)
         {
             Destroy(gameObject);
+            return;
         }
         instance = this;
         DontDestroyOnLoad(gameObject);

@@ -70,7 +70,7 @@ public class Stations : MonoBehaviour {
 			StationDone = true;
 			OnScreenButtons.SetActive(false);
 			ProgressBar.SetActive(true);
-			if(SceneName == "city")
+			if(SceneName == "city" && AtStation)
 				StartCoroutine(PassengersOut());
             
         }

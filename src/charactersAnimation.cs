@@ -12,8 +12,7 @@ public class charactersAnimation : MonoBehaviour {
 		gameObject.GetComponent<Animator>().SetBool("Walk",true);
 		Temp = new Quaternion ();
 		Temp = gameObject.transform.localRotation;
-		// Angle goes straight into the quaternion's y component, not into an Euler angle.
-		Temp.y = Angle;
+		Temp = Quaternion.Euler (new Vector3 (Temp.eulerAngles.x, Angle, Temp.eulerAngles.z));
 
 		StartCoroutine (ChangeAnim ());
 	}

@@ -45,7 +45,7 @@ namespace UnityEngine
 		}
 
 		// For every new component, as a scene load does.
-		public static void Awake ()
+		static void Awake ()
 		{
 			foreach (Component c in Active ().Where (c => !c.awoken)) {
 				c.awoken = true;
@@ -101,13 +101,16 @@ namespace UnityEngine
 				}
 		}
 
-		// Destroys all but the DontDestroyOnLoad objects, then sends OnLevelWasLoaded.
-		public static void Load (int level)
+		// Destroys all but the DontDestroyOnLoad objects, builds the new scene and wakes it, then sends
+		// OnLevelWasLoaded.
+		public static void Load (int level, System.Action build = null)
 		{
 			Application.levelToLoad = -1;
 			Application.loadedLevel = level;
 			foreach (GameObject o in objects.Where (o => o.transform.parent == null && !o.keep).ToList ())
 				Object.Destroy (o);
+			build?.Invoke ();
+			Awake ();
 			foreach (Component c in Active ())
 				Call (c, "OnLevelWasLoaded", level);
 		}

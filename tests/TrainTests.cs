@@ -121,7 +121,7 @@ public class TrainTests : Scene
 		Do ("wait 0.4");
 		Assert.Equal (false, Get<Animator> ("Passenger 1").values["Walk"]);
 		Assert.Equal (true, Get<Animator> ("Passenger 1").values["Sitting"]);
-		Assert.NotEqual (45, Get<Transform> ("Passenger 1").eulerAngles.y, 0.1f);
+		Assert.Equal (90, Get<Transform> ("Passenger 1").eulerAngles.y, 0.1f);
 	}
 
 	[Fact]
@@ -137,5 +137,7 @@ public class TrainTests : Scene
 		Do ("load jungle", "button start", "slider 0.5", "wait 3", "slider 0", "wait 4");
 		Assert.Equal (445, Z ("Car 1"));
 		Assert.Equal (0, Z ("Train Full"));
+		Do ("wait 3", "slider 0.5", "wait 1");
+		Assert.False (Active ("Slider Hint"));
 	}
 }
