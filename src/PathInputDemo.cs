@@ -46,7 +46,7 @@ public class PathInputDemo : MonoBehaviour
         float newSpeed = speedMultiplier / 100f;
 
         // right/left controlls the wolrdposition
-        if (Input.GetKey(("right")))
+        if (Input.GetKey("right"))
         {
             // tween duration is allway 100f. To get a better controll, use progress as
             // object wich moving the component.
@@ -66,7 +66,7 @@ public class PathInputDemo : MonoBehaviour
             }
         }
 
-        if (Input.GetKey(("left")))
+        if (Input.GetKey("left"))
         {
             // tween duration is allway 100f. To get a better controll, use progress as
             // object wich moving the component.
@@ -87,7 +87,7 @@ public class PathInputDemo : MonoBehaviour
         }
 
         // up/down controlls the orientation
-        if (Input.GetKey(("up")))
+        if (Input.GetKey("up"))
         {
             // tween duration is allway 100f. To get a better controll, use progress as
             // object wich moving the component.
@@ -108,7 +108,7 @@ public class PathInputDemo : MonoBehaviour
             }
         }
 
-        if (Input.GetKey(("down")))
+        if (Input.GetKey("down"))
         {
             // tween duration is allway 100f. To get a better controll, use progress as
             // object wich moving the component.
@@ -131,7 +131,7 @@ public class PathInputDemo : MonoBehaviour
 
         // The walk animation plays only for left or right and only strictly inside the path. At
         // either end the speed drops to 0.
-        if (Input.GetKey(("right")) || Input.GetKey(("left")))
+        if (Input.GetKey("right") || Input.GetKey("left"))
         {
             //walk animation
             if (progress != 0f && progress != 1f)
