@@ -50,7 +50,7 @@ public class ShowcaseGUI : MonoBehaviour
         {
             Application.LoadLevel(Application.loadedLevel - 1);
         }
-        else if (GUI.Button(new Rect(r), "<"))
+        else if (GUI.Button(r, "<"))
         {
             Application.LoadLevel(levels - 1);
         }
@@ -62,11 +62,11 @@ public class ShowcaseGUI : MonoBehaviour
         r = new Rect(w - bWidth - 10, 10, bWidth, bHeight);
         // Next wraps from scene 7 back to 0, so levels must match the number of showcase scenes in
         // the build.
-        if (Application.loadedLevel < levels - 1 && GUI.Button(new Rect(r), ">"))
+        if (Application.loadedLevel < levels - 1 && GUI.Button(r, ">"))
         {
             Application.LoadLevel(Application.loadedLevel + 1);
         }
-        else if (GUI.Button(new Rect(r), ">"))
+        else if (GUI.Button(r, ">"))
         {
             Application.LoadLevel(0);
         }

@@ -433,10 +433,6 @@ namespace UnityEngine
 			this.width = width;
 			this.height = height;
 		}
-
-		public Rect (Rect source) : this (source.x, source.y, source.width, source.height)
-		{
-		}
 	}
 
 	// Draws nothing: what a frame's OnGUI draws is listed in drawn. A button takes the frame's click.
