@@ -3,23 +3,22 @@ using System.Collections;
 
 public class charactersAnimation : MonoBehaviour {
 
-	Quaternion Temp;
+	Quaternion SitRotation;
 	public float TimeToWait = 1.5f;
 	public float Angle = 90.0f;
 	public float ChangeTime = 0.2f;
 	// Use this for initialization
 	void Start () {
 		gameObject.GetComponent<Animator>().SetBool("Walk",true);
-		Temp = new Quaternion ();
-		Temp = gameObject.transform.localRotation;
-		Temp = Quaternion.Euler (new Vector3 (Temp.eulerAngles.x, Angle, Temp.eulerAngles.z));
+		SitRotation = gameObject.transform.localRotation;
+		SitRotation = Quaternion.Euler (new Vector3 (SitRotation.eulerAngles.x, Angle, SitRotation.eulerAngles.z));
 
 		StartCoroutine (ChangeAnim ());
 	}
 	
 	/// <summary>
 	/// Walk for TimeToWait, stop, turn 45 degrees about world up, walk for ChangeTime, snap to
-	/// Temp, then sit.
+	/// SitRotation, then sit.
 	/// </summary>
 	IEnumerator ChangeAnim()
 	{
@@ -31,7 +30,7 @@ public class charactersAnimation : MonoBehaviour {
 		gameObject.GetComponent<Animator>().SetBool("Walk",true);
 		yield return new WaitForSeconds(ChangeTime);
 		gameObject.GetComponent<Animator>().SetBool ("Walk", false);
-		gameObject.transform.rotation = Temp;
+		gameObject.transform.rotation = SitRotation;
 		yield return new WaitForSeconds (0.2f);
 		gameObject.GetComponent<Animator>().SetBool ("Sitting", true);
 	}
