@@ -156,9 +156,7 @@ public class Stations : MonoBehaviour {
 				// 137.
 				if(TempPos.z-7 > 130)
 				{
-					Transform pos;
-					pos = GameObject.Find("Train Full").GetComponentInChildren<Transform>().transform;
-					foreach(Transform tr in pos)
+					foreach(Transform tr in GameObject.Find("Train Full").transform)
 					{
 						tr.position -= new Vector3(0,0,5);
 					}
@@ -181,7 +179,7 @@ public class Stations : MonoBehaviour {
 		else
 		{
 			for(int i =0; i < PassengerCameras.Length ; i ++)
-				PassengerCameras[i].gameObject.SetActive(false);
+				PassengerCameras[i].SetActive(false);
 
 			TrainMechinaics.train.GetComponent<SWS.splineMove>().Resume();
 			AllCameras[0].gameObject.SetActive(true);

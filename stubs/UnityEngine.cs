@@ -53,10 +53,6 @@ namespace UnityEngine
 			Engine.objects.Add (this);
 		}
 
-		public GameObject gameObject {
-			get { return this; }
-		}
-
 		public bool activeSelf { get; private set; } = true;
 
 		public bool activeInHierarchy {
@@ -94,11 +90,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T> ()
 		{
 			return Tree ().OfType<T> ().ToArray ();
-		}
-
-		public T GetComponentInChildren<T> ()
-		{
-			return Tree ().OfType<T> ().FirstOrDefault ();
 		}
 
 		// To the object's scripts.
