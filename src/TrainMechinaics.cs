@@ -82,7 +82,7 @@ public class TrainMechinaics : MonoBehaviour {
 	/// that same value whenever it falls below it.
 	/// </summary>
 	void Awake(){
-		GPS = FindObjectOfType<GamePlayScript> ().GetComponent<GamePlayScript>();
+		GPS = FindObjectOfType<GamePlayScript> ();
 		train = GameObject.FindGameObjectWithTag("Train Engine");
 		previousSpeed = 0.0f;
 		intialSpeed = 0.0f;
@@ -121,8 +121,8 @@ public class TrainMechinaics : MonoBehaviour {
 			// train starts from rest at a usable speed.
 			if (slider.GetComponent<Slider> ().value > 0.1 && train.GetComponent<splineMove> ().getCurrentSpeed () < 1.0f) {
 					Component[] child = GameObject.Find ("Train Full").GetComponentsInChildren<splineMove> ();
-				foreach (Component spline in child) {
-						spline.GetComponent<splineMove> ().ChangeSpeed (4.0f);
+				foreach (splineMove spline in child) {
+						spline.ChangeSpeed (4.0f);
 					}
 			}
 
@@ -152,8 +152,8 @@ public class TrainMechinaics : MonoBehaviour {
 			if (train.GetComponent<splineMove> ().getCurrentSpeed () < 0.00001f) {
 					if (sceneName == "desert") {
 							Component[] child = GameObject.Find ("Train Full").GetComponentsInChildren<splineMove> ();
-							foreach (Component spline in child) {
-									spline.GetComponent<splineMove> ().ChangeSpeed (0.00001f);	
+							foreach (splineMove spline in child) {
+									spline.ChangeSpeed (0.00001f);	
 							}
 					} else if(sceneName == "city"){
 							splineMove maincomp = GameObject.FindGameObjectWithTag("Train Engine").GetComponent<splineMove>();
@@ -165,8 +165,8 @@ public class TrainMechinaics : MonoBehaviour {
 			if (increased && train.GetComponent<splineMove> ().getCurrentSpeed () < updatedSpeed) {
 					if (sceneName == "desert") {
 							Component[] child = GameObject.Find ("Train Full").GetComponentsInChildren<splineMove> ();
-							foreach (Component spline in child) {
-									spline.GetComponent<splineMove> ().ChangeSpeed (train.GetComponent<splineMove> ().getCurrentSpeed () + 1f * Time.deltaTime);	
+							foreach (splineMove spline in child) {
+									spline.ChangeSpeed (train.GetComponent<splineMove> ().getCurrentSpeed () + 1f * Time.deltaTime);	
 							}
 					} else if(sceneName == "city"){
 
@@ -179,8 +179,8 @@ public class TrainMechinaics : MonoBehaviour {
 			if (decreased && train.GetComponent<splineMove> ().getCurrentSpeed () < updatedSpeed) {
 					if (sceneName == "desert") {
 							Component[] child = GameObject.Find ("Train Full").GetComponentsInChildren<splineMove> ();
-							foreach (Component spline in child) {
-									spline.GetComponent<splineMove> ().ChangeSpeed (train.GetComponent<splineMove> ().getCurrentSpeed () + 8f * -Time.deltaTime);	
+							foreach (splineMove spline in child) {
+									spline.ChangeSpeed (train.GetComponent<splineMove> ().getCurrentSpeed () + 8f * -Time.deltaTime);	
 							}
 					} else if(sceneName == "city"){
 							splineMove maincomp = GameObject.FindGameObjectWithTag("Train Engine").GetComponent<splineMove>();
@@ -217,23 +217,23 @@ public class TrainMechinaics : MonoBehaviour {
 				// Every car is set from the engine's speed, not its own, so the cars stay at one
 				// speed.
 				Component[] child = GameObject.Find("Train Full").GetComponentsInChildren<splineMove>();
-				foreach(Component spline in child)
+				foreach(splineMove spline in child)
 				{
 					// At 60 fps with the slider at 0.2, each car drops 5/60, about 0.083 per
 					// frame.
 					if(slider.GetComponent<Slider>().value <= 0.25f)
 					{
 
-						spline.GetComponent<splineMove>().ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 5f * -Time.deltaTime);
+						spline.ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 5f * -Time.deltaTime);
 					}
 					else if(slider.GetComponent<Slider>().value > 0.25f && slider.GetComponent<Slider>().value <= 0.6)
 					{
-						spline.GetComponent<splineMove>().ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 4f * -Time.deltaTime);
+						spline.ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 4f * -Time.deltaTime);
 					}
 
 					else
 					{
-						spline.GetComponent<splineMove>().ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 3f * -Time.deltaTime);
+						spline.ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 3f * -Time.deltaTime);
 					}
 				}
 			}
@@ -282,21 +282,21 @@ public class TrainMechinaics : MonoBehaviour {
 		if (sceneName == "desert" && train.GetComponent<splineMove>().getCurrentSpeed () <= maxSpeed) {
 			Component[] child = GameObject.Find ("Train Full").GetComponentsInChildren<splineMove> ();
 
-			foreach (Component spline in child) {				
+			foreach (splineMove spline in child) {				
 				// Height above speed 5 slows by 4/s, slope adds 6/s, otherwise 2/s. At 60 fps the
 				// plain rate adds about 0.033 per frame.
 				if(SpeedFactors.height && train.GetComponent<splineMove>().getCurrentSpeed () > 5)
 				{
-					spline.GetComponent<splineMove>().ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 4f * -Time.deltaTime);
+					spline.ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 4f * -Time.deltaTime);
 					print("Height");
 				}
 				else if(SpeedFactors.slope)
 				{
-					spline.GetComponent<splineMove>().ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 6f * Time.deltaTime);
+					spline.ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 6f * Time.deltaTime);
 				}
 				else
 				{
-					spline.GetComponent<splineMove>().ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 2f * Time.deltaTime);
+					spline.ChangeSpeed(train.GetComponent<splineMove>().getCurrentSpeed () + 2f * Time.deltaTime);
 				}
 			}
 		} else if (sceneName == "city") {
@@ -336,8 +336,8 @@ public class TrainMechinaics : MonoBehaviour {
 		nextSpeed = slider.GetComponent<Slider>().value;
 	}
 
-	public void previousSpeedStored(float a){
-		previousSpeed = a;
+	public void previousSpeedStored(float speed){
+		previousSpeed = speed;
 		speedChanged = false;
 	}
 }
